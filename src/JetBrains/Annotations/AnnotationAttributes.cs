@@ -43,6 +43,17 @@ namespace JetBrains.Annotations
         public AssertionConditionType ConditionType { get; private set; }
     }
 
+    /// <summary>
+    /// The conditions an assertion method can guarantee for its tagged parameter.
+    /// </summary>
+    public enum AssertionConditionType
+    {
+        IsTrue = 0,
+        IsFalse = 1,
+        IsNull = 2,
+        IsNotNull = 3,
+    }
+
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Property | AttributeTargets.Field |
                      AttributeTargets.Parameter | AttributeTargets.Delegate, Inherited = true, AllowMultiple = false)]
     public sealed class CanBeNullAttribute : Attribute
