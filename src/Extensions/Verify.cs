@@ -14,7 +14,7 @@ namespace Extensions
         [AssertionMethod]
         public static void Null<T>([AssertionCondition(AssertionConditionType.IsNull)] T value, [InvokerParameterName]string paramName) where T : class
         {
-            if (value == null)
+            if (value != null)
             {
                 throw new ArgumentNullException(paramName);
             }
