@@ -77,7 +77,7 @@ namespace DebugViewer
         public float OpacityValuePercent
         {
             get { return this.OpacityValue * 100; }
-            set { SetProperty(ref _opacityValue, value);
+            set { this.OpacityValue = value / 100;
             }
         }
         
