@@ -660,15 +660,6 @@ namespace DebugViewer
 
         public void OpenAll(string filename, string filepath)
         {
-            foreach (TabItem tabItem in this._tabItems)
-            {
-                if (tabItem != _tabAdd)
-                {
-                    MyTabItem myTabItem = tabItem as MyTabItem;
-                    myTabItem.Items.Clear();
-                }
-            }
-
             string directory = filepath;
             string f = Path.GetFileNameWithoutExtension(filename);
             string number = f.Split('_').Last();
@@ -691,8 +682,17 @@ namespace DebugViewer
                 return;
             }
             
+            foreach (TabItem tabItem in this._tabItems)
+            {
+                if (tabItem != _tabAdd)
+                {
+                    MyTabItem myTabItem = tabItem as MyTabItem;
+                    myTabItem.Items.Clear();
+                }
+            }
+
             string file = f.Remove(f.Length - number.Length - 1);
-            string[] files = Directory.GetFiles(directory, "*.txt", SearchOption.AllDirectories);
+            string[] files = Directory.GetFiles(directory, "*.txt", SearchOption.TopDirectoryOnly);
 
             foreach (string file1 in files)
             {
@@ -720,7 +720,7 @@ namespace DebugViewer
                 if (index1 < 0)
                 {
                     MessageBox.Show("Can't load this file. Please try other file!!!");
-                    break;
+                    continue;
                 }
 
                 string[] run2 = File.ReadAllText(file1).Split('\n');
