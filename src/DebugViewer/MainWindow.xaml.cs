@@ -43,7 +43,7 @@ namespace DebugViewer
 
         private string _maximumLineStr;
 
-        private int remove = 0;
+        private int removeCount = 0;
         
         private int errorCount = 0;
 
@@ -371,9 +371,9 @@ namespace DebugViewer
         private void tabAdd_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             var tab = tabDynamic.SelectedItem as TabItem;            
-            var tab1 = tabDynamic.SelectedItem as MyTabItem;
+            var myTabItem = tabDynamic.SelectedItem as MyTabItem;
             if (tab == null) return;
-            if (tab1 != null) return;            
+            if (myTabItem != null) return;            
             if (tab.Equals(_tabAdd))
             {
                 // clicking the last tab (+)
@@ -575,20 +575,19 @@ namespace DebugViewer
 
             if (open.ShowDialog() == true)
             {
-                string filename = System.IO.Path.GetFileName(open.FileName);
-                string run = System.IO.Path.GetFileNameWithoutExtension(open.FileName);
-                string lastrun = run.Split('_').Last();
+                string name = System.IO.Path.GetFileNameWithoutExtension(open.FileName);
+                string number = name.Split('_').Last();
 
-                if(run.Split('_').Count() <2)
+                if(name.Split('_').Count() <2)
                 {
                     MessageBox.Show("Can't load this file. Please try other file!!!");
                     return;
                 }                
 
                 int index = -1;
-                if (Int32.TryParse(lastrun, out var run1))
+                if (Int32.TryParse(number, out var tabNumber))
                 {
-                    index = run1 - 1;
+                    index = tabNumber - 1;
                 }
 
                 if (index < 0)
@@ -601,44 +600,44 @@ namespace DebugViewer
 
                 if (result == MessageBoxResult.Yes)
                 {
-                    string[] run2 = File.ReadAllText(open.FileName).Split('\n');
+                    string[] lines = File.ReadAllText(open.FileName).Split('\n');
 
                     MyTabItem myTabItem = tabDynamic.SelectedItem as MyTabItem;
 
                     myTabItem.Items.Clear();
 
-                    for (int i = 0; i < run2.Length; i++)
+                    for (int i = 0; i < lines.Length; i++)
                     {
-                        if(i == run2.Length - 1)
+                        if(i == lines.Length - 1)
                         {
                             TurnOnOffAutoScroll();
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                         else
                         {
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                     }
                 }
 
                 if(result == MessageBoxResult.No)
                 {
-                    string[] run2 = File.ReadAllText(open.FileName).Split('\n');
+                    string[] lines = File.ReadAllText(open.FileName).Split('\n');
 
                     AddTabItem();
                     
-                    for (int i = 0; i < run2.Length; i++)
+                    for (int i = 0; i < lines.Length; i++)
                     {
-                        if (i == run2.Length - 1)
+                        if (i == lines.Length - 1)
                         {
                             TurnOnOffAutoScroll();
                             MyTabItem tabItem = _tabItems[_tabItems.Count - 2] as MyTabItem;
-                            tabItem.Items.Add(new Item(run2[i]));
+                            tabItem.Items.Add(new Item(lines[i]));
                         }
                         else
                         {
                             MyTabItem tabItem = _tabItems[_tabItems.Count - 2] as MyTabItem;
-                            tabItem.Items.Add(new Item(run2[i]));
+                            tabItem.Items.Add(new Item(lines[i]));
                         }
                     }
                     
@@ -660,22 +659,21 @@ namespace DebugViewer
             }
         }
 
-        public void OpenAll(string filename, string filepath)
+        public void OpenAll(string filename, string directory)
         {
-            string directory = filepath;
-            string f = Path.GetFileNameWithoutExtension(filename);
-            string number = f.Split('_').Last();
+            string name = Path.GetFileNameWithoutExtension(filename);
+            string number = name.Split('_').Last();
 
-            if (f.Split('_').Count() < 2)
+            if (name.Split('_').Count() < 2)
             {
                 MessageBox.Show("Can't load this file. Please try other file!!!");
                 return;
             }
 
             int index = -1;
-            if (Int32.TryParse(number, out var run1))
+            if (Int32.TryParse(number, out var tabNumber))
             {
-                index = run1 - 1;
+                index = tabNumber - 1;
             }
 
             if (index < 0)
@@ -693,76 +691,76 @@ namespace DebugViewer
                 }
             }
 
-            string file = f.Remove(f.Length - number.Length - 1);
+            string prefix = name.Remove(name.Length - number.Length - 1);
             string[] files = Directory.GetFiles(directory, "*.txt", SearchOption.TopDirectoryOnly);
 
-            foreach (string file1 in files)
+            foreach (string file in files)
             {
-                string run = Path.GetFileNameWithoutExtension(file1);
-                string lastrun = run.Split('_').Last();
+                string fileName = Path.GetFileNameWithoutExtension(file);
+                string fileNumber = fileName.Split('_').Last();
 
-                if (run.Split('_').Count() < 2)
+                if (fileName.Split('_').Count() < 2)
                 {
                     continue;
                 }
 
-                string file2 = run.Remove(run.Length - lastrun.Length - 1);
+                string filePrefix = fileName.Remove(fileName.Length - fileNumber.Length - 1);
                 
-                if (file != file2)
+                if (prefix != filePrefix)
                 {
                     continue;
                 }
 
-                int index1 = -1;
-                if (Int32.TryParse(lastrun, out var run3))
+                int fileIndex = -1;
+                if (Int32.TryParse(fileNumber, out var fileTabNumber))
                 {
-                    index1 = run3 - 1;
+                    fileIndex = fileTabNumber - 1;
                 }
 
-                if (index1 < 0)
+                if (fileIndex < 0)
                 {
                     MessageBox.Show("Can't load this file. Please try other file!!!");
                     continue;
                 }
 
-                string[] run2 = File.ReadAllText(file1).Split('\n');
+                string[] lines = File.ReadAllText(file).Split('\n');
 
-                if (index1 < _tabItems.Count - 1)
+                if (fileIndex < _tabItems.Count - 1)
                 {
-                    for (int i = 0; i < run2.Length; i++)
+                    for (int i = 0; i < lines.Length; i++)
                     {
-                        if (i == run2.Length - 1)
+                        if (i == lines.Length - 1)
                         {
                             TurnOnOffAutoScroll();
-                            MyTabItem myTabItem = _tabItems[index1] as MyTabItem;
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            MyTabItem myTabItem = _tabItems[fileIndex] as MyTabItem;
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                         else
                         {
-                            MyTabItem myTabItem = _tabItems[index1] as MyTabItem;
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            MyTabItem myTabItem = _tabItems[fileIndex] as MyTabItem;
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                     }
                 }
                 else
                 {
-                    for (int i = _tabItems.Count; i <= index1 + 1; i++)
+                    for (int i = _tabItems.Count; i <= fileIndex + 1; i++)
                     {
                         AddTabItem();
                     }
 
-                    for (int i = 0; i < run2.Length; i++)
+                    for (int i = 0; i < lines.Length; i++)
                     {
-                        if (i == run2.Length - 1)
+                        if (i == lines.Length - 1)
                         {
                             TurnOnOffAutoScroll();
-                            MyTabItem myTabItem = _tabItems[index1] as MyTabItem;
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            MyTabItem myTabItem = _tabItems[fileIndex] as MyTabItem;
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                         else
                         {
-                            MyTabItem myTabItem = _tabItems[index1] as MyTabItem;
-                            myTabItem.Items.Add(new Item(run2[i]));
+                            MyTabItem myTabItem = _tabItems[fileIndex] as MyTabItem;
+                            myTabItem.Items.Add(new Item(lines[i]));
                         }
                     }
                 }
@@ -895,10 +893,10 @@ namespace DebugViewer
                 {
                     if (Path.GetExtension(data[0]).Equals(".txt", StringComparison.InvariantCultureIgnoreCase))
                     {                        
-                        string filename = data[0];
-                        string filename1 = Path.GetFileName(filename);
-                        string filepath = Path.GetDirectoryName(filename);                        
-                        OpenAll(filename1, filepath);
+                        string file = data[0];
+                        string filename = Path.GetFileName(file);
+                        string directory = Path.GetDirectoryName(file);                        
+                        OpenAll(filename, directory);
                     }
                     else
                     {
@@ -945,7 +943,7 @@ namespace DebugViewer
                             while (ntabItem.Items.Count >= this.MaximumLine)
                             {
                                 ntabItem.Items.Remove(ntabItem.Items.First());
-                                ++remove;
+                                ++removeCount;
                             }
                         }
                         catch (Exception)
