@@ -305,16 +305,16 @@ namespace DebugViewer
 
         private void PlusOpacityCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            this.OpacityValue += (float)0.2;
+            this.OpacityValue += 0.2f;
             if (this.OpacityValue >= 1.0)
                 this.OpacityValue = 1;
         }
 
         private void MinusOpacityCommandExecuted(object sender, ExecutedRoutedEventArgs e)
         {
-            this.OpacityValue -= (float)0.2;
+            this.OpacityValue -= 0.2f;
             if (this.OpacityValue <= 0.1)
-                this.OpacityValue = (float)0.1;
+                this.OpacityValue = 0.1f;
         }
         #endregion
 
@@ -470,7 +470,7 @@ namespace DebugViewer
 
             ft.ShowEffects = false;
 
-            ft.Font = new System.Drawing.Font(MyFont.MyFontFamily.ToString(), (float)MyFont.MyFontSize, (System.Drawing.FontStyle)MyFont.MyFontStyle.GetHashCode());
+            ft.Font = new System.Drawing.Font(MyFont.MyFontFamily.ToString(), (float)MyFont.MyFontSize, MyFont.MyFontStyle);
 
             if (ft.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
