@@ -25,8 +25,8 @@ namespace DebugViewer.Tests
         [Fact]
         public void GetObjectFromBytesNeedsABufferAsLongAsTheType()
         {
-            Assert.Null(UmanageExtensions.GetObjectFromBytes(new byte[0], typeof(long)));
-            Assert.Throws<Exception>(() => UmanageExtensions.GetObjectFromBytes(new byte[4], typeof(long)));
+            Assert.Null(UnmanagedExtensions.GetObjectFromBytes(new byte[0], typeof(long)));
+            Assert.Throws<Exception>(() => UnmanagedExtensions.GetObjectFromBytes(new byte[4], typeof(long)));
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace DebugViewer.Engine
                     break;
                 }
 
-                var data = (DebugBuffer)UmanageExtensions.GetObjectFromBytes(view.ReadBuffer(), typeof(DebugBuffer));
+                var data = (DebugBuffer)UnmanagedExtensions.GetObjectFromBytes(view.ReadBuffer(), typeof(DebugBuffer));
                 messageProcessor.ProcessMessage(data.Message);
             }
         }

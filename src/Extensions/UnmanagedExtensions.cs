@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace Extensions
 {
-    public static class UmanageExtensions
+    public static class UnmanagedExtensions
     {
         public static Object GetObjectFromBytes(byte[] buffer, Type objType)
         {
