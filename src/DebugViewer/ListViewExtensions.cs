@@ -18,7 +18,7 @@ namespace DebugViewer
     /// </summary>
     public static class ListViewExtensions
     {
-        public static readonly DependencyProperty ScrollToEnd =
+        public static readonly DependencyProperty ScrollToEndProperty =
             DependencyProperty.RegisterAttached("ScrollToEnd",
                 typeof(bool),
                 typeof(ListViewExtensions),
@@ -26,12 +26,12 @@ namespace DebugViewer
 
         public static bool GetScrollToEnd(DependencyObject obj)
         {
-            return (bool)obj.GetValue(ScrollToEnd);
+            return (bool)obj.GetValue(ScrollToEndProperty);
         }
 
         public static void SetScrollToEnd(DependencyObject obj, bool value)
         {
-            obj.SetValue(ScrollToEnd, value);
+            obj.SetValue(ScrollToEndProperty, value);
         }
 
         private static void OnScrollToEndChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
